@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// On-screen joystick; GameManager only holds it.
+/// </summary>
+public class VirtualJoystick : MonoBehaviour {
+}
