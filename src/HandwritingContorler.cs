@@ -40,9 +40,9 @@ public class HandwritingContorler : MonoBehaviour
 
     private int gridSize = 9;
     /// <summary>
-    /// Only the first 7 keys are tested; the eighth is defined but never matched.
+    /// All 8 keys are tested.
     /// </summary>
-    private int keyCount = 7;
+    private int keyCount = 8;
     Grid[] skillKey = new Grid[8];
     /// <summary>
     /// Stroke counts per key; a glyph matches only when it has exactly this many strokes.
@@ -260,13 +260,12 @@ public class HandwritingContorler : MonoBehaviour
         {
             for (int j = 0; j < skillKey.Length; ++j)
             {
-                // The first row and column use only the local match, not the best so far.
                 if (i == 0 || j == 0)
                 {
                     if (grid[i] == skillKey[j])
                         comKey[i, j] = 1;
                     else
-                        comKey[i, j] = 0;
+                        comKey[i, j] = i > 0 ? comKey[i - 1, j] : j > 0 ? comKey[i, j - 1] : 0;
                 }
 
                 else if (grid[i] == skillKey[j])
