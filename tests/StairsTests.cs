@@ -27,16 +27,21 @@ public class StairsTests : SceneTest
 
     void Touch(string message) => leftTrigger.gameObject.SendMessage(message, stair);
 
+    void AssertArea(bool open)
+    {
+        Assert.Equal(open, stair.enabled);
+        Assert.Equal(!open, backFloor.enabled);
+        Assert.Equal(open, back.enabled);
+        Assert.Equal(open ? "Ground" : "Character", stairs.stairSprite.sortingLayerName);
+        Assert.Equal(open ? "Shelter" : "Character", stairs.downSideSprite.sortingLayerName);
+    }
+
     [Fact]
     public void ATouchedEdgeOpensTheAreaAndItClosesOnceNothingTouchesOrStays()
     {
         Touch("OnTriggerEnter2D");
         Host.Frame(0.1f);
-        Assert.True(stair.enabled);
-        Assert.False(backFloor.enabled);
-        Assert.True(back.enabled);
-        Assert.Equal("Ground", stairs.stairSprite.sortingLayerName);
-        Assert.Equal("Shelter", stairs.downSideSprite.sortingLayerName);
+        AssertArea(open: true);
 
         Touch("OnTriggerExit2D");
         stairs.gameObject.SendMessage("OnTriggerStay2D", backFloor);
@@ -45,11 +50,7 @@ public class StairsTests : SceneTest
 
         stairs.gameObject.SendMessage("OnTriggerExit2D", backFloor);
         Host.Frame(0.1f);
-        Assert.False(stair.enabled);
-        Assert.True(backFloor.enabled);
-        Assert.False(back.enabled);
-        Assert.Equal("Character", stairs.stairSprite.sortingLayerName);
-        Assert.Equal("Character", stairs.downSideSprite.sortingLayerName);
+        AssertArea(open: false);
     }
 
     [Fact]
