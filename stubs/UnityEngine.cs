@@ -198,7 +198,7 @@ namespace UnityEngine
         {
             for (Type t = GetType(); t != null; t = t.BaseType)
             {
-                MethodInfo m = t.GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+                MethodInfo m = t.GetMethod(methodName, Host.Declared);
                 if (m != null)
                     return m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
             }
@@ -363,6 +363,8 @@ namespace UnityEngine
         internal static List<Coroutine> coroutines = new List<Coroutine>();
         internal static List<AsyncOperation> loads = new List<AsyncOperation>();
         internal static int frameCount;
+        /// <summary>Every instance member one type declares, private ones included.</summary>
+        internal const BindingFlags Declared = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
         static IEnumerable<MonoBehaviour> Live()
             => scene.ToArray().Where(g => g.activeInHierarchy).SelectMany(g => g.components.ToArray()).OfType<MonoBehaviour>().Where(m => m.enabled && !m.destroyed);
@@ -434,7 +436,7 @@ namespace UnityEngine
         {
             for (Type t = target.GetType(); t != null; t = t.BaseType)
             {
-                FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+                FieldInfo f = t.GetField(field, Host.Declared);
                 if (f != null)
                 {
                     f.SetValue(target, value);
@@ -459,7 +461,7 @@ namespace UnityEngine
             {
                 Component copy = g.AddComponent(c.GetType());
                 for (Type t = c.GetType(); t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
-                    foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    foreach (FieldInfo f in t.GetFields(Host.Declared))
                         f.SetValue(copy, f.GetValue(c));
             }
             foreach (Transform child in original.transform.children)
