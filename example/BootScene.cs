@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -8,8 +9,9 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public static class BootScene
 {
-    static T Make<T>(string name, params Type[] others) where T : Component
-        => new GameObject(name, others).AddComponent<T>();
+    /// <summary>A new scene object holding T and the other components.</summary>
+    public static T Make<T>(string name, params Type[] others) where T : Component
+        => new GameObject(name, others.Prepend(typeof(T)).ToArray()).GetComponent<T>();
 
     public static GameManager Build()
     {

@@ -1,5 +1,4 @@
-using System;
-using System.Linq;
+global using static BootScene;
 using UnityEngine;
 using Xunit;
 
@@ -12,8 +11,4 @@ public abstract class SceneTest
     {
         Host.Reset();
     }
-
-    /// <summary>A new scene object holding T and the other components.</summary>
-    protected static T Make<T>(string name, params Type[] others) where T : Component
-        => new GameObject(name, others.Prepend(typeof(T)).ToArray()).GetComponent<T>();
 }
