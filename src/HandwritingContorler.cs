@@ -125,7 +125,7 @@ public class HandwritingContorler : MonoBehaviour
                 // Pressing starts a new stroke object under this controller.
                 ++lineCount;
                 System.Array.Resize<GameObject>(ref arrayLine, lineCount);
-                arrayLine[lineCount - 1] = (GameObject)Instantiate(gameObjLine);
+                arrayLine[lineCount - 1] = Instantiate(gameObjLine);
                 arrayLine[lineCount - 1].transform.parent = this.gameObject.transform;
             }
         }
@@ -309,9 +309,9 @@ public class HandwritingContorler : MonoBehaviour
         for (int i = 0; i < keyCount; ++i)
         {
             //相似率
-            float grid_grid = (float)compare_grid(myGrid, skillKey[i]) / (float)(myGrid.horizontal.Length + myGrid.vertical.Length);
+            float grid_grid = (float)compare_grid(myGrid, skillKey[i]) / (myGrid.horizontal.Length + myGrid.vertical.Length);
             // Fraction of the key's path that the drawing covers.
-            float grid_key  = (float)compare_grid(myGrid, skillKey[i]) / (float)(skillKey[i].horizontal.Length + skillKey[i].vertical.Length);
+            float grid_key  = (float)compare_grid(myGrid, skillKey[i]) / (skillKey[i].horizontal.Length + skillKey[i].vertical.Length);
 
             //如果符合大於等於相似率特定數字，判別筆畫，取得法術type
             if (grid_grid >= similarRate1 && grid_key >= similarRate2 && lineCount == keyLineCount[i] && grid_grid+grid_key > maxSimilarRate)
