@@ -155,11 +155,11 @@ public class HandwritingContorler : MonoBehaviour
 
         for (int i = 0; i < lineCount; ++i)
         {
-            DrawingLine lineArray = arrayLine[i].GetComponent<DrawingLine>();
-            for (int j = 0; j < lineArray.pointCount; ++j)
+            DrawingLine drawingLine = arrayLine[i].GetComponent<DrawingLine>();
+            for (int j = 0; j < drawingLine.pointCount; ++j)
             {
-                float x = lineArray.position[j].x;
-                float y = lineArray.position[j].y;
+                float x = drawingLine.position[j].x;
+                float y = drawingLine.position[j].y;
 
                 //xMax, xMin
                 if (x > xMax)
@@ -191,13 +191,13 @@ public class HandwritingContorler : MonoBehaviour
 
         for (int i = 0; i < lineCount; ++i)
         {
-            DrawingLine lineArray = arrayLine[i].GetComponent<DrawingLine>();
+            DrawingLine drawingLine = arrayLine[i].GetComponent<DrawingLine>();
             // Reset per stroke, so each stroke's path starts with its first cell, not a jump from
             // the last stroke.
             int lineGridY = -1, lineGridX = -1;
-            int arrayIterator = lineArray.pointCount;
-            Vector3[] arrayPosition = lineArray.position;
-            for (int j = 0; j < arrayIterator; ++j)
+            int pointCount = drawingLine.pointCount;
+            Vector3[] arrayPosition = drawingLine.position;
+            for (int j = 0; j < pointCount; ++j)
             {
                 for (int k = 0; k < gridSize; ++k)
                 {
